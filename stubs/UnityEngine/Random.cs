@@ -1,0 +1,19 @@
+// Stand-in for the Unity engine: random numbers (re-seeded by Engine.Reset so runs repeat).
+namespace UnityEngine
+{
+	public static class Random
+	{
+		static int currentSeed;
+		static System.Random rng = new System.Random(0);
+
+		public static int seed
+		{
+			get { return currentSeed; }
+			set { currentSeed = value; rng = new System.Random(value); }
+		}
+
+		public static int Range(int min, int max) => min < max ? rng.Next(min, max) : min;
+		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
+		public static float value => (float)rng.NextDouble();
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: text data asset.
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		public TextAsset(string text) { this.text = text; }
+
+		public string text { get; }
+	}
+}
