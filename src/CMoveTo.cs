@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves the target's position to (x, y); z stays.
+/// </summary>
+public class CMoveTo : CAction
+{
+	private Vector2 m_vEndPos;
+	private Vector3 m_vStartPos;
+
+	public void actionWith(GameObject target, Vector2 pos, float duration)
+	{
+		m_Target = target;
+		m_vEndPos = pos;
+		m_fDuration = duration;
+	}
+
+	protected override void takeStartValues()
+	{
+		m_vStartPos = m_Target.transform.position;
+	}
+
+	public override void update(float progress)
+	{
+		m_Target.transform.position = new Vector3(m_vStartPos.x + (m_vEndPos.x - m_vStartPos.x) * progress,
+		                                          m_vStartPos.y + (m_vEndPos.y - m_vStartPos.y) * progress,
+		                                          m_vStartPos.z);
+	}
+}
