@@ -189,6 +189,9 @@ public class MenuScript : GUIItemsManager
 
 		if (item.name == "RestartBtn") 
 		{
+			GameObject restartbtn = GameObject.Find ("RestartBtn");
+			AnimateButton (restartbtn);
+			StartCoroutine (ButtonAction ((int)Button_REQ_TYPE.Reset));
 		}
 
 		if (item.name == "SettingsBtn") 
@@ -346,7 +349,9 @@ public class MenuScript : GUIItemsManager
 		}
         else if (Buttontype == (int)Button_REQ_TYPE.Reset)
         {
-
+			// The native popup answers RefreshBtnCallBack on this object.
+			UoToX.APP_SetGameObjectName(name);
+			ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.ShowPopup, "Do you want to restart the game?");
 		}
 	}
 

@@ -253,6 +253,11 @@ public class SettingsMenuManager : GUIItemsManager {
 
 	private void onFaceBookLoginButtonClick(bool isLogIn)
 	{
+		if (isLogIn) {
+			UoToX.FB_Login();
+		} else {
+			UoToX.FB_Logout();
+		}
 	}
 
 	public void onLogInCallBack()

@@ -594,5 +594,8 @@ public class levelCompleteScreenScript : GUIItemsManager
 	
 	private void UploadImageInFB ()
 	{
+		// Posts the board picture that GamePlayManagerScript.captureScreenShot saved.
+		string fbmsg = "Level " + levelNumberTxt.guiText.text + " completed in " + TimeTxt.guiText.text;
+		UoToX.iosPostPictureOnFB (Application.persistentDataPath + "/FBsnapShot.png", fbmsg);
 	}
 }

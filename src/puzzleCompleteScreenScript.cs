@@ -211,6 +211,8 @@ public class puzzleCompleteScreenScript : GUIItemsManager
 	
 	private void UploadImageInFB (string path)
 	{
+		StartCoroutine (captureScreenShot ());
+		isCoroutineCalled = true;
 	}
 
 	public void InitFunction ()
