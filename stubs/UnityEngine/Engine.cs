@@ -38,7 +38,7 @@ namespace UnityEngine
 			frame = 0;
 			endOfFrameReached = true;
 			Time.time = 0f;
-			Random.seed = 0;
+			Random.seed = Environment.TickCount;
 			Resources.ClearCache();
 			Application.persistentDataPath = Path.GetFullPath(persistentDataPath);
 			Directory.CreateDirectory(Application.persistentDataPath);

@@ -1,10 +1,10 @@
-// Stand-in for the Unity engine: random numbers (re-seeded by Engine.Reset so runs repeat).
+// Stand-in for the Unity engine: random numbers, seeded anew by each Engine.Reset as Unity seeds each run.
 namespace UnityEngine
 {
 	public static class Random
 	{
 		static int currentSeed;
-		static System.Random rng = new System.Random(0);
+		static System.Random rng = new System.Random();
 
 		public static int seed
 		{
