@@ -116,8 +116,16 @@ public static class Commands
 		List<List<QuestionScript>> rows = Rows();
 		for(int i = 0; i < rows.Count; i++)
 		{
-			// A tile that can no longer move (found or revealed) is shown in brackets.
-			Console.WriteLine("row " + (i + 1) + ": " + string.Join(" ", rows[i].Select(tile => tile.m_bIsTextEnabled ? tile._3DText.text : "[" + tile._3DText.text + "]")));
+			// A tile that can no longer move (found or revealed) is shown in brackets; a dash stands
+			// where the row leaves a tile's width between two tiles.
+			string tiles = string.Empty;
+			for(int slot = 0; slot < rows[i].Count; slot++)
+			{
+				QuestionScript tile = rows[i][slot];
+				bool gap = slot > 0 && tile.transform.position.x - rows[i][slot - 1].transform.position.x > 0.6f;
+				tiles += (gap ? " -" : string.Empty) + (slot > 0 ? " " : string.Empty) + (tile.m_bIsTextEnabled ? tile._3DText.text : "[" + tile._3DText.text + "]");
+			}
+			Console.WriteLine("row " + (i + 1) + ": " + tiles);
 		}
 		AudioSource music = GameObject.Find("BgSound").audio;
 		Console.WriteLine("music: " + (music.clip != null ? music.clip.name : "none") + (music.isPlaying ? " playing" : " stopped"));

@@ -22,8 +22,9 @@ public class CMoveTo : CAction
 
 	public override void update(float progress)
 	{
-		m_Target.transform.position = new Vector3(m_vStartPos.x + (m_vEndPos.x - m_vStartPos.x) * progress,
-		                                          m_vStartPos.y + (m_vEndPos.y - m_vStartPos.y) * progress,
+		// Weighted so that progress 1 lands exactly on the end.
+		m_Target.transform.position = new Vector3(m_vStartPos.x * (1.0f - progress) + m_vEndPos.x * progress,
+		                                          m_vStartPos.y * (1.0f - progress) + m_vEndPos.y * progress,
 		                                          m_vStartPos.z);
 	}
 }

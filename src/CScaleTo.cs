@@ -22,6 +22,7 @@ public class CScaleTo : CAction
 
 	public override void update(float progress)
 	{
-		m_Target.transform.localScale = m_vStartScale + (m_vEndScale - m_vStartScale) * progress;
+		// Weighted so that progress 1 lands exactly on the end.
+		m_Target.transform.localScale = m_vStartScale * (1.0f - progress) + m_vEndScale * progress;
 	}
 }
