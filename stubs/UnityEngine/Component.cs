@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine: anything attached to a GameObject.
-using System;
-
 namespace UnityEngine
 {
 	public class Component : Object
@@ -17,11 +15,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() where T : class => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
-		public T[] GetComponents<T>() where T : class => go.GetComponents<T>();
-
-		public void SendMessage(string methodName) => go.SendMessage(methodName);
-		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
 
 		public GUIText guiText => go.guiText;
 		public GUITexture guiTexture => go.guiTexture;

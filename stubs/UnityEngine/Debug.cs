@@ -6,7 +6,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Console.Out.WriteLine(Text(message));
-		public static void LogWarning(object message) => Console.Error.WriteLine(Text(message));
 
 		public static void LogError(object message)
 		{
@@ -15,7 +14,6 @@ namespace UnityEngine
 			Engine.Errors.Add(text);
 		}
 
-		public static void LogException(Exception exception) => Engine.Report(exception);
 		public static void ClearDeveloperConsole() { }
 
 		static string Text(object message) => message == null ? "Null" : message.ToString();

@@ -39,9 +39,6 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) => components.Find(c => !c.destroyed && type.IsInstanceOfType(c));
 
-		public T[] GetComponents<T>() where T : class =>
-			components.FindAll(c => !c.destroyed && c is T).ConvertAll(c => c as T).ToArray();
-
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
 		public Component AddComponent(Type type)
@@ -57,7 +54,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void SendMessage(string methodName) => Engine.Send(this, methodName, null, false);
 		public void SendMessage(string methodName, object value) => Engine.Send(this, methodName, value, true);
 
 		public static GameObject Find(string name) => Engine.objects.Find(go => !go.destroyed && go.name == name && go.activeInHierarchy);

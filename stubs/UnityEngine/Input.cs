@@ -5,7 +5,6 @@ namespace UnityEngine
 	{
 		public static Vector3 mousePosition => new Vector3(Engine.pointer.x, Engine.pointer.y, 0f);
 		public static int touchCount => Engine.held ? 1 : 0;
-		public static bool GetMouseButton(int button) => button == 0 && Engine.held;
 		public static bool GetMouseButtonDown(int button) => button == 0 && Engine.held && !Engine.wasHeld;
 		public static bool GetMouseButtonUp(int button) => button == 0 && !Engine.held && Engine.wasHeld;
 	}

@@ -20,7 +20,6 @@ namespace UnityEngine
 
 		public override bool Equals(object other) => ReferenceEquals(this, other) || (other == null && destroyed);
 		public override int GetHashCode() => base.GetHashCode();
-		public override string ToString() => name + " (" + GetType().FullName + ")";
 
 		public static void Destroy(Object obj) => Engine.QueueDestroy(obj);
 		public static Object Instantiate(Object original) => Cloner.Instantiate(original);

@@ -6,7 +6,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
 		public float distance { get; internal set; }
 	}
 
@@ -33,7 +32,7 @@ namespace UnityEngine
 					Vector3 extents = Abs(Vector3.Scale(box.size, scale)) * 0.5f;
 					if (Enters(origin, dir, centre - extents, centre + extents, out float t) && t <= distance && (!hit || t < hitInfo.distance))
 					{
-						hitInfo = new RaycastHit { collider = box, point = origin + dir * t, distance = t };
+						hitInfo = new RaycastHit { collider = box, distance = t };
 						hit = true;
 					}
 				}

@@ -30,9 +30,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) => Set(key, value);
 		public static void SetString(string key, string value) => Set(key, value ?? "");
 
-		public static bool HasKey(string key) => Data.ContainsKey(key);
-		public static void DeleteAll() { Data.Clear(); Save(); }
-
 		public static void Save()
 		{
 			var sb = new StringBuilder();

@@ -13,7 +13,5 @@ namespace UnityEngine
 		}
 
 		public static int Range(int min, int max) => min < max ? rng.Next(min, max) : min;
-		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
-		public static float value => (float)rng.NextDouble();
 	}
 }

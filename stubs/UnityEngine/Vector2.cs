@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine: 2D vector value type.
-using System.Globalization;
-
 namespace UnityEngine
 {
 	public struct Vector2
@@ -8,12 +6,5 @@ namespace UnityEngine
 		public float x, y;
 
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-
-		public static Vector2 zero => new Vector2(0f, 0f);
-
-		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
-		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-
-		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
 	}
 }

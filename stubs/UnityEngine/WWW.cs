@@ -8,19 +8,14 @@ namespace UnityEngine
 	{
 		public WWW(string url)
 		{
-			this.url = url;
 			string path = url ?? "";
 			if (path.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
 				path = Uri.UnescapeDataString(path.Substring(7));
 			if (path.Length > 0 && !path.Contains("://") && File.Exists(path))
 				texture = Texture2D.FromFile(path, Path.GetFileNameWithoutExtension(path));
-			else
-				error = path.Contains("://") ? "Network access is not available: " + url : "Couldn't open file " + url;
 		}
 
-		public string url { get; }
 		public bool isDone => true;
-		public string error { get; }
 		public Texture2D texture { get; }
 	}
 }
