@@ -64,6 +64,7 @@ public class levelCompleteScreenScript : GUIItemsManager
 		Debug.Log("Full Screen Ads");
 		// A full-screen ad is requested every time this popup is enabled, not only on first show.
 		ExternalInterfaceHandler.Instance.SendRequest (eEXTERNAL_REQ_TYPE.Show_FullScreen_Ads);
+		GPGSBtnControl ();
 	}
 
 
