@@ -24,6 +24,14 @@ public class JobTests
 		Assert.Equal(Puzzles[puzzle - 1].Select(Sorted), Enumerable.Range(1, 4).Select(row => Sorted(Play.Word(row))));
 	}
 
+	// Starts the game and skips the level's three puzzles, which opens the level popup.
+	private static void SkipThroughTheLevel(Play play)
+	{
+		PlayerPrefs.SetInt("SkipWordCount", 3);
+		play.StartGame();
+		play.Do("wait 2", "tap SkipButton", "wait 2", "tap SkipButton", "wait 2", "tap SkipButton", "wait 1");
+	}
+
 	private static int Coins
 	{
 		get { return PlayerPrefs.GetInt("TotalAvaliableCoin"); }
@@ -105,9 +113,7 @@ public class JobTests
 	public void LevelPopupKeepsTheTimeGivesAPowerUpAsksForLoginAndReturnsToTheMenu()
 	{
 		using Play play = new Play();
-		PlayerPrefs.SetInt("SkipWordCount", 3);
-		play.StartGame();
-		play.Do("wait 2", "tap SkipButton", "wait 2", "tap SkipButton", "wait 2", "tap SkipButton", "wait 1");
+		SkipThroughTheLevel(play);
 		Assert.True(Play.Active("LevelCompletePopUp"));
 		Assert.Equal("Game Completed", Play.Text("LevelCompText"));
 		Assert.Equal("00:07", Play.Text("TimeTxt"));
@@ -129,10 +135,9 @@ public class JobTests
 	{
 		using Play play = new Play();
 		play.Do("tap SettingsBtn", "wait 0.5", "tap GooglePlayLogin", "tap BackBtn", "wait 0.5");
-		PlayerPrefs.SetInt("SkipWordCount", 3);
-		play.StartGame();
-		play.Do("wait 2", "tap SkipButton", "wait 2", "tap SkipButton", "wait 2", "tap SkipButton", "wait 1");
+		SkipThroughTheLevel(play);
 		Assert.Equal("Loading Leaderboard", Play.Text("AskToLogIn"));
+		Assert.False(Play.Active("GPGSLoginBtn"));
 		play.Do("wait 2");
 		Assert.Equal("Player 0:07", Play.Text("PlayerName1"));
 		Assert.True(Play.Active("Rank1"));
@@ -226,7 +231,7 @@ public class JobTests
 		Assert.Contains("[store] InAppConsumable product 1: not paid", play.Do("tap 200Coin"));
 		Assert.False(Play.Active("CoinShop"));
 		Assert.Equal(100, Coins);
-		play.Do("tap coinAddBtn", "tap cancelBtn");
+		Assert.DoesNotContain("[store]", play.Do("tap coinAddBtn", "tap cancelBtn"));
 		Assert.False(Play.Active("CoinShop"));
 		Assert.False(Play.GamePlay.m_bIsTouchDisabled);
 	}
