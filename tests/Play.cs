@@ -53,14 +53,6 @@ public class Play : IDisposable
 		get { return GameObject.Find("GamePlayManager").GetComponent<GamePlayManagerScript>(); }
 	}
 
-	/// <summary>
-	/// The letters of a row in slot order, locked ones in brackets, as show prints them.
-	/// </summary>
-	public static string Row(int row)
-	{
-		return string.Join(" ", Commands.Rows()[row - 1].Select(tile => tile.m_bIsTextEnabled ? tile._3DText.text : "[" + tile._3DText.text + "]"));
-	}
-
 	public static string Word(int row)
 	{
 		return string.Concat(Commands.Rows()[row - 1].Select(tile => tile._3DText.text));
