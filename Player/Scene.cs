@@ -116,7 +116,7 @@ public static class Scene
 		levelScript.TimeTxt = Label("TimeTxt", levelPopUp, string.Empty);
 		levelScript.TotalCoinTxt = Label("TotalCoinTxt", levelPopUp, "Total Coins");
 		levelScript.CoinCountTxt = Label("CoinCountTxt", levelPopUp, string.Empty);
-		levelScript._CoinCountText = Label("LevelCoinCountText", levelPopUp, string.Empty);
+		levelScript._CoinCountText = levelScript.CoinCountTxt;
 		levelScript.RandomPowerUp = Make("RandomPowerUp", levelPopUp);
 		levelScript.RandomPowerUp.AddComponent<GUITexture>();
 		levelScript.RandomPowerUpCount = Label("RandomPowerUpCount", levelPopUp, string.Empty);

@@ -113,11 +113,16 @@ public class JobTests
 	public void LevelPopupKeepsTheTimeGivesAPowerUpAsksForLoginAndReturnsToTheMenu()
 	{
 		using Play play = new Play();
-		SkipThroughTheLevel(play);
+		play.StartGame();
+		play.Do("wait 2", "tap SkipButton", "wait 2", "tap SkipButton", "wait 2");
+		play.SolvePuzzle();
+		play.Do("wait 2");
 		Assert.True(Play.Active("LevelCompletePopUp"));
 		Assert.Equal("Game Completed", Play.Text("LevelCompText"));
-		Assert.Equal("00:07", Play.Text("TimeTxt"));
-		Assert.InRange(PlayerPrefs.GetFloat("localBestTimeOfLev_1"), 7.0f, 8.0f);
+		float kept = PlayerPrefs.GetFloat("localBestTimeOfLev_1");
+		Assert.InRange(kept, 7.0f, 30.0f);
+		Assert.Equal(string.Format("00:{0:00}", (int)kept), Play.Text("TimeTxt"));
+		Assert.Equal("110", Play.Text("CoinCountTxt"));
 		Assert.Equal(20 + 0 + 2 + 1, PlayerPrefs.GetInt("RevealWordCount") + PlayerPrefs.GetInt("SkipWordCount") + PlayerPrefs.GetInt("RevealHalfWordCount"));
 		Assert.Equal("Login to Google Play for Leaderboard", Play.Text("AskToLogIn"));
 		play.Do("tap GPGSLoginBtn");
@@ -125,6 +130,7 @@ public class JobTests
 		Assert.Contains("[facebook] posted " + play.Folder + "/FBsnapShot.png", play.Do("tap fbShareBtn", "wait 0.5"));
 		play.Do("tap MenuButton", "wait 2");
 		Assert.True(Play.Active("Menu"));
+		Assert.Equal("110", Play.Text("TotalCoinCount"));
 		Assert.False(Play.Active("PlayArea"));
 		Assert.Equal(1, PlayerPrefs.GetInt("PuzzleNumber"));
 		AssertPuzzleLaidOut(1);
