@@ -24,12 +24,23 @@ public class JobTests
 		Assert.Equal(Puzzles[puzzle - 1].Select(Sorted), Enumerable.Range(1, 4).Select(row => Sorted(Play.Word(row))));
 	}
 
-	// Starts the game and skips the level's three puzzles, which opens the level popup.
-	private static void SkipThroughTheLevel(Play play)
+	// Starts the game and skips that many puzzles; skipping all three opens the level popup.
+	private static void SkipPuzzles(Play play, int puzzles)
 	{
-		PlayerPrefs.SetInt("SkipWordCount", 3);
+		PlayerPrefs.SetInt("SkipWordCount", puzzles);
 		play.StartGame();
-		play.Do("wait 2", "tap SkipButton", "wait 2", "tap SkipButton", "wait 2", "tap SkipButton", "wait 1");
+		for(int i = 0; i < puzzles; i++)
+		{
+			play.Do("wait 2", "tap SkipButton");
+		}
+	}
+
+	// The first row's locked tiles, each checked to stand in one of its letter's slots.
+	private static List<QuestionScript> LockedInPlace()
+	{
+		List<QuestionScript> locked = Commands.Rows()[0].Where(tile => !tile.m_bIsTextEnabled).ToList();
+		Assert.All(locked, tile => Assert.Contains(tile.m_iCurrentPosition, tile.m_arrFinalPos.Cast<int>()));
+		return locked;
 	}
 
 	private static int Coins
@@ -113,8 +124,8 @@ public class JobTests
 	public void LevelPopupKeepsTheTimeGivesAPowerUpAsksForLoginAndReturnsToTheMenu()
 	{
 		using Play play = new Play();
-		play.StartGame();
-		play.Do("wait 2", "tap SkipButton", "wait 2", "tap SkipButton", "wait 2");
+		SkipPuzzles(play, 2);
+		play.Do("wait 2");
 		play.SolvePuzzle();
 		play.Do("wait 2");
 		Assert.True(Play.Active("LevelCompletePopUp"));
@@ -141,7 +152,8 @@ public class JobTests
 	{
 		using Play play = new Play();
 		play.Do("tap SettingsBtn", "wait 0.5", "tap GooglePlayLogin", "tap BackBtn", "wait 0.5");
-		SkipThroughTheLevel(play);
+		SkipPuzzles(play, 3);
+		play.Do("wait 1");
 		Assert.Equal("Loading Leaderboard", Play.Text("AskToLogIn"));
 		Assert.False(Play.Active("GPGSLoginBtn"));
 		play.Do("wait 2");
@@ -175,9 +187,8 @@ public class JobTests
 		play.Do("tap RevealButton", "wait 0.5");
 		Assert.Equal("19", Play.Text("RevealCount"));
 		// One letter, unless that letter was the last one out of place.
-		List<QuestionScript> locked = Commands.Rows()[0].Where(tile => !tile.m_bIsTextEnabled).ToList();
+		List<QuestionScript> locked = LockedInPlace();
 		Assert.True(locked.Count == 1 || locked.Count == Commands.Rows()[0].Count);
-		Assert.All(locked, tile => Assert.Contains(tile.m_iCurrentPosition, tile.m_arrFinalPos.Cast<int>()));
 	}
 
 	[Fact]
@@ -190,10 +201,9 @@ public class JobTests
 		Assert.Equal(1, PlayerPrefs.GetInt("RevealHalfWordCount"));
 		play.Do("wait 2");
 		Assert.False(Play.Active("MagicWand"));
-		List<QuestionScript> locked = Commands.Rows()[0].Where(tile => !tile.m_bIsTextEnabled).ToList();
+		List<QuestionScript> locked = LockedInPlace();
 		// Half the word, or all of it when the rest was already in place.
 		Assert.True(locked.Count == 2 || locked.Count == 3 || locked.Count == 5);
-		Assert.All(locked, tile => Assert.Contains(tile.m_iCurrentPosition, tile.m_arrFinalPos.Cast<int>()));
 		Assert.False(Play.GamePlay.m_bIsTouchDisabled);
 	}
 
