@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Hands each request to the native plugin and its answer ("true"/"false") to the caller's
-/// receiver, with the request's type and id.
+/// Hands each request to the native plugin and its answer ("true"/"false", or the leaderboard's
+/// lines for Send_Score) to the caller's receiver, with the request's type and id.
 /// </summary>
 public class ExternalInterfaceHandler
 {
