@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Linq;
 
 public class GamePlayManagerScript : MonoBehaviour {
 	
@@ -45,6 +46,7 @@ public class GamePlayManagerScript : MonoBehaviour {
 	private ArrayList m_arrSelectionArray				= null;
 	Vector3[] letterPosition							= new Vector3[15];
 	private float SelectedObjFinalX						= 0.0f;
+	private float SelectedObjLineY						= 0.0f;
 	
 	public GameObject PlaySoundEffect  					= null;
 	public GameObject MagicWandObj 						= null;
@@ -309,8 +311,8 @@ public class GamePlayManagerScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Shuffles each '-'-separated part on its own, so the dashes keep their positions. For
-	/// example, "ab-cd" can become "ba-dc".
+	/// Shuffles each '-'- or '_'-separated part on its own, so the separators keep their
+	/// positions. For example, "ab-cd_ef" can become "ba-dc_fe".
 	/// </summary>
 	private string FinalShuffledString (string original)
 	{
@@ -319,7 +321,7 @@ public class GamePlayManagerScript : MonoBehaviour {
 		int itr = 0;
 		while(itr < words.Length){
 			string ss = words[itr++];
-			result += shuffle(ss);
+			result += string.Join("_", System.Array.ConvertAll(ss.Split('_'), shuffle));
 			if(itr == words.Length) {
 				continue;
 			}
@@ -330,7 +332,7 @@ public class GamePlayManagerScript : MonoBehaviour {
 	
 	/// <summary>
 	/// Draws letters at random without replacement. If the result equals the input, it retries so
-	/// the player never gets an already solved word.
+	/// the player never gets an already solved word, unless all its letters are the same.
 	/// </summary>
 	private string shuffle(string original){
 		char[] ssStr = original.ToCharArray();
@@ -348,7 +350,7 @@ public class GamePlayManagerScript : MonoBehaviour {
 			letterList.RemoveAt(index);
 		}
 		letterList.Clear();
-		if(retVal == original)
+		if(retVal == original && original.Distinct().Count() > 1)
 			return shuffle(original);
 		return retVal;
 	}
@@ -393,8 +395,9 @@ public class GamePlayManagerScript : MonoBehaviour {
 						newStr += stringArray[i];
 					}
 					createChoiceBlock(newStr ,rowNumber ,false,ShuffledString);
+					ShuffledString = ShuffledString.Substring(Mathf.Min(newStr.Length + 1, ShuffledString.Length));
 					rowNumber++;
-					i = m_iStringsInARow -1;
+					i--;
 				}
 			}
 			else{	
@@ -494,18 +497,19 @@ public class GamePlayManagerScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Records the solved slot index for each tile. Dashes are not counted. A letter that appears
-	/// more than once adds every matching slot to each tile that has it, so any of them counts as
-	/// correct.
+	/// Records the solved slot index for each tile of the line just laid out. Dashes are not
+	/// counted. A letter that appears more than once adds every matching slot to each tile that
+	/// has it, so any of them counts as correct.
 	/// </summary>
 	private void SetFinalPositions(string QuestionString, string ShuffledString)
 	{
 		int counter = 0;
+		int firstTile = QuestionArrayElementsCount - QuestionString.Replace("-", string.Empty).Replace(" ", string.Empty).Length;
 		for(int i = 0;i < QuestionString.Length;i++){
 			if(string.Compare("-",QuestionString.Substring(i,1)) == 0){
 				continue;
 			}
-			for (int j = 0; j < m_arrQuestionBlock.Length ; j++)
+			for (int j = firstTile; j < QuestionArrayElementsCount ; j++)
 			{
 				string str3d = m_arrQuestionBlock[j].GetComponent<QuestionScript>()._3DText.text;
 				if(QuestionString.Substring(i,1) == str3d) 
@@ -882,8 +886,8 @@ public class GamePlayManagerScript : MonoBehaviour {
 	
 	/// <summary>
 	/// Called every frame while a letter is held. When the dragged tile comes within a quarter
-	/// spacing (0.0825) of another enabled tile, that tile jumps to the dragged tile's last slot
-	/// and the two swap their position indices. Only one swap happens per call.
+	/// spacing (0.0825) of another enabled tile on its line, that tile jumps to the dragged tile's
+	/// last slot and the two swap their position indices. Only one swap happens per call.
 	/// </summary>
 	public void OnTouch(){
 		GameObject selectedGameObj = gameObject.GetComponent<TouchHandler>().getSelectedGameObject();
@@ -891,7 +895,7 @@ public class GamePlayManagerScript : MonoBehaviour {
 		int currSelObjPos = selectedGameObj.GetComponent<QuestionScript>().m_iCurrentPosition;
 		foreach(GameObject objArray in m_arrQuestionBlock)
 		{
-			if(objArray == selectedGameObj || !objArray.GetComponent<QuestionScript>().m_bIsTextEnabled) 
+			if(objArray == selectedGameObj || !objArray.GetComponent<QuestionScript>().m_bIsTextEnabled || objArray.transform.localPosition.y != SelectedObjLineY) 
 				continue;
 			Vector3 objArrayPos = objArray.transform.localPosition;
 			int arrayObjPos = objArray.GetComponent<QuestionScript>().m_iCurrentPosition;
@@ -919,6 +923,7 @@ public class GamePlayManagerScript : MonoBehaviour {
 	public void setSelectedIndexInitialPos(float Pos,GameObject SelectedObj){
 		SetSelectedFunction();
 		SelectedObjFinalX = Pos;
+		SelectedObjLineY = SelectedObj.transform.localPosition.y;
 		for(int i = 0;i <  m_arrGameBlock.Count;i++)
 		{
 			m_arrQuestionBlock =   m_arrGameBlock[i] as GameObject[];
@@ -1032,7 +1037,7 @@ public class GamePlayManagerScript : MonoBehaviour {
 				for(int k = 0; k < m_arrCurrentSelectedItem.Count; k++){
 					endGameObj = m_arrCurrentSelectedItem[k] as GameObject;
 					object3 =  endGameObj.GetComponent<QuestionScript>();
-					if(object3.m_iCurrentPosition == (int)array[j]){
+					if(object3.m_iCurrentPosition == (int)array[j] && endGameObj.transform.localPosition.y == startVect.y){
 						found = true;
 						break;
 					}
@@ -1090,7 +1095,7 @@ public class GamePlayManagerScript : MonoBehaviour {
 					for ( int r = 0 ; r < m_arrCurrentSelectedItem.Count ; r ++) {
 						GameObject gameObj = m_arrCurrentSelectedItem[r] as GameObject;
 						int object2 =  gameObj.GetComponent<QuestionScript>().m_iCurrentPosition;
-						if(object2 == newIndex){
+						if(object2 == newIndex && gameObj.transform.localPosition.y == tempGameObj.transform.localPosition.y){
 							flag = true;
 							break;
 						}
@@ -1139,7 +1144,7 @@ public class GamePlayManagerScript : MonoBehaviour {
 				for(int j = 0 ; j < m_arrQuestionBlock.Length ; j++){
 					endGameObj = m_arrQuestionBlock[j];
 					object3 = endGameObj.GetComponent<QuestionScript>();
-					if(object3.m_iCurrentPosition == Limit){
+					if(object3.m_iCurrentPosition == Limit && endGameObj.transform.localPosition.y == startVect.y){
 						correctValue = true;
 						break;
 					}
@@ -1246,5 +1251,6 @@ public class GamePlayManagerScript : MonoBehaviour {
 		byte[] bytes = tex.EncodeToPNG();
 		string ImgPath = Application.persistentDataPath + "/FBsnapShot.png";
 		System.IO.File.WriteAllBytes(ImgPath, bytes);
+		Destroy(tex);
 	}
 }

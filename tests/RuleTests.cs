@@ -87,6 +87,51 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void WordsJoinedByUnderscoresShuffleInPlaceAndALongQuestionPlaysALineForWhatFits()
+	{
+		using Play play = new Play();
+		// The puzzle is read while no other is left to hand out, then handed out next.
+		Data.m_iTotal3Star = 0;
+		Data.m_iTotal4Star = 0;
+		Play.GamePlay.DataFromXML(3, "EXTRAORDINARY_DAY", "WATERMELON_STRAWBERRY", "T-SHIRT", "A_CUP_OF_TEA");
+		play.Do("wait 0.5");
+		Data.m_iTotal3Star = 1;
+		PlayerPrefs.SetInt("3StarCount", 2);
+		Play.GamePlay.OnNextLevelClick(false);
+		play.StartGame();
+		string[] lines = { "EXTRAORDINARY", "DAY", "WATERMELON", "STRAWBERRY", "TSHIRT", "A CUP OF TEA" };
+		List<List<QuestionScript>> rows = Commands.Rows();
+		Assert.Equal(lines.Length, rows.Count);
+		for(int line = 0; line < lines.Length; line++)
+		{
+			char[] laid = new string(' ', lines[line].Length).ToCharArray();
+			foreach(QuestionScript tile in rows[line])
+			{
+				char letter = tile._3DText.text[0];
+				laid[tile.m_iCurrentPosition] = letter;
+				Assert.Equal(Enumerable.Range(0, lines[line].Length).Where(slot => lines[line][slot] == letter), tile.m_arrFinalPos.Cast<int>().OrderBy(slot => slot));
+			}
+			Assert.Equal(lines[line].Split(' ').Select(word => string.Concat(word.OrderBy(c => c))), new string(laid).Split(' ').Select(word => string.Concat(word.OrderBy(c => c))));
+		}
+
+		// A tile dragged along the first line passes the second line's tiles by.
+		float[] secondLine = rows[1].Select(tile => tile.transform.position.x).ToArray();
+		play.Do("drag 1 1 13");
+		Assert.Equal(secondLine, Commands.Rows()[1].Select(tile => tile.transform.position.x));
+
+		// Reveals put each letter in place on its own line.
+		List<QuestionScript> twoLines = rows[2].Concat(rows[3]).ToList();
+		float[] lineOf = twoLines.Select(tile => tile.transform.position.y).ToArray();
+		play.Do("drag 3 1 1");
+		for(int reveal = 0; reveal < 20 && twoLines.Any(tile => tile.m_bIsTextEnabled); reveal++)
+		{
+			play.Do("tap RevealButton", "wait 0.2");
+		}
+		Assert.Equal(lineOf, twoLines.Select(tile => tile.transform.position.y));
+		Assert.All(twoLines, tile => Assert.Contains(tile.m_iCurrentPosition, tile.m_arrFinalPos.Cast<int>()));
+	}
+
+	[Fact]
 	public void TilesOfARepeatedLetterCountInEitherOfItsSlots()
 	{
 		using Play play = new Play();
