@@ -61,8 +61,8 @@ public class MagicWandAnimationHandler : MonoBehaviour {
 			// Angle decreases, so the path runs clockwise; a full loop is about 2π/0.05 ≈ 126
 			// steps.
 			EllipseAlphaAngle = EllipseAlphaAngle - 0.05f;
-			// End the path creation when it reaches its starting position
-			if((i > 50) && (Mathf.Round(EllipsePath[i].x*10)/10 == Mathf.Round(EllipsePath[0].x*10)/10) && (Mathf.Round(EllipsePath[i].y*10)/10 == Mathf.Round(EllipsePath[0].y*10)/10))
+			// End the path creation when it has come round to its starting position
+			if((i > 50) && (EllipseAlphaAngle <= -2*Mathf.PI))
 			{
 				// Generating few more points once the initial position is reached for smoothness
 				for(int j=i+1;j < i+6; j++)

@@ -132,6 +132,21 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void TheWandCirclesOverTheFirstTwoSlotsOfASixLetterRow()
+	{
+		using Play play = new Play();
+		Play.GamePlay.MagicWandObj.SetActive(true);
+		Play.GamePlay.MagicWandScript.activateMagicWandAnimation(new Vector3(-0.95f, -0.87f, 0.0f), new Vector3(-0.95f, -0.87f, 0.0f), 2);
+		HashSet<float> places = new HashSet<float>();
+		for(int frame = 0; frame < 20; frame++)
+		{
+			Engine.Frame();
+			places.Add(Play.GamePlay.MagicWandScript.Wand.transform.position.x);
+		}
+		Assert.True(places.Count > 10);
+	}
+
+	[Fact]
 	public void TilesOfARepeatedLetterCountInEitherOfItsSlots()
 	{
 		using Play play = new Play();
