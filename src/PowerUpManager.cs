@@ -188,9 +188,9 @@ public class PowerUpManager : GUIItemsManager {
 	}
 
 	public void AnimateButton(GameObject obj) {
-		if(_AnimationHolder == null) {
-			_AnimationHolder = new GameObject();
-		}
+		if(_AnimationHolder != null)
+			return;
+		_AnimationHolder = new GameObject();
 		
 		Vector3 objScal = obj.transform.localScale;
 		CScaleTo scale1 = _AnimationHolder.AddComponent<CScaleTo>();

@@ -294,9 +294,9 @@ public class SettingsMenuManager : GUIItemsManager {
 	
 	public void AnimateButton(GameObject obj)
 	{
-		if (_AnimationHolder == null) {
-						_AnimationHolder = new GameObject();
-				}
+		if (_AnimationHolder != null)
+			return;
+		_AnimationHolder = new GameObject();
 
 		Vector3 scale = obj.transform.localScale;
 		CScaleTo action1 = _AnimationHolder.AddComponent<CScaleTo>();

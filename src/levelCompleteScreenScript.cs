@@ -459,12 +459,10 @@ public class levelCompleteScreenScript : GUIItemsManager
 
 	public void AnimateButton ( GameObject obj)
 	{
-		// One holder is reused while an animation runs; a second tap adds more actions to the same
-		// holder.
-		if (_AnimationHolder == null)
-		{
-			_AnimationHolder = new GameObject();
-		}
+		// A second tap while the animation runs leaves it to finish from the button's own scale.
+		if (_AnimationHolder != null)
+			return;
+		_AnimationHolder = new GameObject();
 		
 		Vector3 temp = obj.transform.localScale;
 		

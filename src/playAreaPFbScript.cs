@@ -126,11 +126,10 @@ public class playAreaPFbScript : GUIItemsManager {
 	}
 
 	public void AnimateButton(GameObject obj) {
-		// One holder is reused while an animation is still running; each press adds new actions to
-		// it.
-		if(_AnimationHolder == null) {
-			_AnimationHolder = new GameObject();
-		}
+		// A second press while the animation runs leaves it to finish from the button's own scale.
+		if(_AnimationHolder != null)
+			return;
+		_AnimationHolder = new GameObject();
 		
 		
 		

@@ -237,11 +237,9 @@ public class puzzleCompleteScreenScript : GUIItemsManager
 
 	public void AnimateButton (GameObject obj)
 	{
-		if (_AnimationHolder == null)
-		{
-			_AnimationHolder = new GameObject ();
-			
-		}
+		if (_AnimationHolder != null)
+			return;
+		_AnimationHolder = new GameObject ();
 		
 		Vector3 temp = obj.transform.localScale;
 		
