@@ -92,7 +92,8 @@ public class PowerUpManager : GUIItemsManager {
 		if(mGamePlayScript.m_bIsStartGame == false)
 			return;
 		CurrentItem = item;
-		// Blocks further presses until ButtonAction runs; each branch there clears it.
+		// Blocks further presses until ButtonAction runs; each branch there clears it, and any
+		// other item clears it at once.
 		disableTouch = true;
 		// The "_1" buttons act as aliases; the animation always runs on the main button.
 		if(item.name == "RevealButton" || item.name == "RevealButton_1") { 
@@ -111,6 +112,9 @@ public class PowerUpManager : GUIItemsManager {
 			GameObject obj = GameObject.Find("RevealHalfWordButton");
 			AnimateButton(obj);
 			StartCoroutine(ButtonAction(2));
+		}
+		else {
+			disableTouch = false;
 		}
 		ChangeCountOnButtons();
 	}
