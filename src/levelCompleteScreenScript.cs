@@ -137,8 +137,7 @@ public class levelCompleteScreenScript : GUIItemsManager
 	{
 		
 		string bestTimeString = "localBestTimeOfLev_" + PlayerPrefs.GetInt ("LevelNumber") ;
-		// The current time is always read from the key for level 1, whatever level was played.
-		string curTimeString = "localTimeOfLev_" + (1) ;
+		string curTimeString = "localTimeOfLev_" + PlayerPrefs.GetInt ("LevelNumber") ;
 		string rankString = "localPlyrRnkOfLev_" + PlayerPrefs.GetInt ("LevelNumber");
 		float bestTime = PlayerPrefs.GetFloat(bestTimeString);
 		float curTime = PlayerPrefs.GetFloat(curTimeString);
@@ -192,8 +191,9 @@ public class levelCompleteScreenScript : GUIItemsManager
 			
 			for (int i =0; i<numOfPicObj; i++)
 			{
-				// Slots with an empty URL keep the default avatar set at the top of this method.
-				if ( pic_url[i] != string.Empty)
+				// Slots with an empty URL or a failed download keep the default avatar set at the top
+				// of this method.
+				if ( pic_url[i] != string.Empty && fbpic[i].error == null)
 				{
 					photoObj[i].GetComponent<Renderer>().material.mainTexture = fbpic[i].texture;
 					

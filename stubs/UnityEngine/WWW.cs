@@ -17,5 +17,6 @@ namespace UnityEngine
 
 		public bool isDone => true;
 		public Texture2D texture { get; }
+		public string error => texture == null ? "no picture could be read" : null;
 	}
 }
