@@ -152,7 +152,7 @@ public class levelCompleteScreenScript : GUIItemsManager
 	
 	public void manageFbButton ()
 	{
-		fbShareButton.SetActive (true);
+		fbShareButton.SetActive (false);
 		if ( connectedToFB ) 
 		{
 			fbShareButton.SetActive(true);

@@ -56,7 +56,7 @@ public class puzzleCompleteScreenScript : GUIItemsManager
 
 	public void manageFbButton ()
 	{
-		fbShareButton.SetActive (true);
+		fbShareButton.SetActive (false);
 		if ( connectedToFB )
 		{
 			fbShareButton.SetActive(true);

@@ -106,6 +106,7 @@ public class JobTests
 	public void PuzzlePopupShowsTheWordsCountsTheCoinsSharesAndContinues()
 	{
 		using Play play = new Play();
+		PlayerPrefs.SetString("FBSinginSuccessOrFailed", "SUCCESS");
 		play.StartGame();
 		play.SolvePuzzle();
 		Assert.Equal(new[] { "APPLE", "PEAR", "ICE CREAM", "LEMON" }, new[] { "Word1", "Word2", "Word3", "Word4" }.Select(Play.Text));
@@ -124,6 +125,7 @@ public class JobTests
 	public void LevelPopupKeepsTheTimeGivesAPowerUpAsksForLoginAndReturnsToTheMenu()
 	{
 		using Play play = new Play();
+		PlayerPrefs.SetString("FBSinginSuccessOrFailed", "SUCCESS");
 		SkipPuzzles(play, 2);
 		play.Do("wait 2");
 		play.SolvePuzzle();
