@@ -201,11 +201,12 @@ public class puzzleCompleteScreenScript : GUIItemsManager
 		yield return new WaitForEndOfFrame ();
 		// The texture is Screen.width-50 by Screen.height-425, e.g. 590x535 on a 640x960 screen.
 		Texture2D tex = new Texture2D ( Screen.width - 50, Screen.height - 425, TextureFormat.RGB24, false);
-		tex.ReadPixels (new Rect (50, 350, Screen.width - 50, Screen.height - 75), 0, 0);
+		tex.ReadPixels (new Rect (50, 350, Screen.width - 50, Screen.height - 425), 0, 0);
 		tex.Apply ();
 		var bytes = tex.EncodeToPNG ();
 		ImgPath = Application.persistentDataPath + "/FBsnapShot.png";
 		System.IO.File.WriteAllBytes ( ImgPath , bytes );
+		Destroy (tex);
 	}
 	
 	
