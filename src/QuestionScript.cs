@@ -137,7 +137,8 @@ public class QuestionScript : MonoBehaviour {
 	public void MoveWithEaseActions(Vector3 posToMove)
 	{
 		// Each move gets its own holder object, which the sequence's callback destroys when the
-		// ease finishes.
+		// ease finishes; a move still running is dropped with its holder.
+		DeleteObjectAfterAnimationCompletes();
 		_animationHandlerGameObj = new GameObject();
 
 			CMoveTo move = _animationHandlerGameObj.AddComponent<CMoveTo>();
