@@ -758,29 +758,29 @@ public class GamePlayManagerScript : MonoBehaviour {
 		val+= 1;
 		switch (_XMLDataManager.m_iCurrentStarValue) {
 		case 3:
-			int star3 = PlayerPrefs.GetInt("3StarCount");
-			star3++;
-			PlayerPrefs.SetInt("3StarCount",star3);
+			int starCount = PlayerPrefs.GetInt("3StarCount");
+			starCount++;
+			PlayerPrefs.SetInt("3StarCount",starCount);
 			break;
 		case 4:
-			star3 = PlayerPrefs.GetInt("4StarCount");
-			star3++;
-			PlayerPrefs.SetInt("4StarCount",star3);
+			starCount = PlayerPrefs.GetInt("4StarCount");
+			starCount++;
+			PlayerPrefs.SetInt("4StarCount",starCount);
 			break;
 		case 5:
-			star3 = PlayerPrefs.GetInt("5StarCount");
-			star3++;
-			PlayerPrefs.SetInt("5StarCount",star3);
+			starCount = PlayerPrefs.GetInt("5StarCount");
+			starCount++;
+			PlayerPrefs.SetInt("5StarCount",starCount);
 			break;
 		case 6:
-			star3 = PlayerPrefs.GetInt("6StarCount");
-			star3++;
-			PlayerPrefs.SetInt("6StarCount",star3);
+			starCount = PlayerPrefs.GetInt("6StarCount");
+			starCount++;
+			PlayerPrefs.SetInt("6StarCount",starCount);
 			break;
 		case 7:
-			star3 = PlayerPrefs.GetInt("7StarCount");
-			star3++;
-			PlayerPrefs.SetInt("7StarCount",star3);
+			starCount = PlayerPrefs.GetInt("7StarCount");
+			starCount++;
+			PlayerPrefs.SetInt("7StarCount",starCount);
 			break;
 		default:
 			break;
@@ -809,41 +809,41 @@ public class GamePlayManagerScript : MonoBehaviour {
 			_XMLDataManager.m_iTotalPuzzleCount = 0;
 			_XMLDataManager.ResetStarDatas(true);
 			PlayerPrefs.SetInt("PuzzleNumber",1);
-			int number = PlayerPrefs.GetInt("3StarCount");
-			int number1 = PlayerPrefs.GetInt("4StarCount");
-			int number2 = PlayerPrefs.GetInt("5StarCount");
-			int number3 = PlayerPrefs.GetInt("6StarCount");
-			int number4 = PlayerPrefs.GetInt("7StarCount");
-			number -= (_XMLDataManager.m_iTotal3Star-1);
-			number1 -= (_XMLDataManager.m_iTotal4Star-1);
-			number2 -= (_XMLDataManager.m_iTotal5Star-1);
-			number3 -= (_XMLDataManager.m_iTotal6Star-1);
-			number4 -= (_XMLDataManager.m_iTotal7Star-1);
-			if(number <= 0)
+			int star3Count = PlayerPrefs.GetInt("3StarCount");
+			int star4Count = PlayerPrefs.GetInt("4StarCount");
+			int star5Count = PlayerPrefs.GetInt("5StarCount");
+			int star6Count = PlayerPrefs.GetInt("6StarCount");
+			int star7Count = PlayerPrefs.GetInt("7StarCount");
+			star3Count -= (_XMLDataManager.m_iTotal3Star-1);
+			star4Count -= (_XMLDataManager.m_iTotal4Star-1);
+			star5Count -= (_XMLDataManager.m_iTotal5Star-1);
+			star6Count -= (_XMLDataManager.m_iTotal6Star-1);
+			star7Count -= (_XMLDataManager.m_iTotal7Star-1);
+			if(star3Count <= 0)
 			{
-				number = 0;
+				star3Count = 0;
 			}
-			if(number1 <= 0)
+			if(star4Count <= 0)
 			{
-				number1 = 0;
+				star4Count = 0;
 			}
-			if(number2 <= 0)
+			if(star5Count <= 0)
 			{
-				number2 = 0;
+				star5Count = 0;
 			}
-			if(number3 <= 0)
+			if(star6Count <= 0)
 			{
-				number3 = 0;
+				star6Count = 0;
 			}
-			if(number4 <= 0)
+			if(star7Count <= 0)
 			{
-				number4 = 0;
+				star7Count = 0;
 			}
-			PlayerPrefs.SetInt("3StarCount",number);
-			PlayerPrefs.SetInt("4StarCount",number1);
-			PlayerPrefs.SetInt("5StarCount",number2);
-			PlayerPrefs.SetInt("6StarCount",number3);
-			PlayerPrefs.SetInt("7StarCount",number4);
+			PlayerPrefs.SetInt("3StarCount",star3Count);
+			PlayerPrefs.SetInt("4StarCount",star4Count);
+			PlayerPrefs.SetInt("5StarCount",star5Count);
+			PlayerPrefs.SetInt("6StarCount",star6Count);
+			PlayerPrefs.SetInt("7StarCount",star7Count);
 		}	
 		else
 		{
@@ -1022,22 +1022,22 @@ public class GamePlayManagerScript : MonoBehaviour {
 		//for revealing a letter
 		if(isRevealLetter)
 		{
-			int userSpecified = Random.Range(0, m_arrCurrentSelectedItem.Count);
-			GameObject tempGameObj = m_arrCurrentSelectedItem[userSpecified] as GameObject;
-			QuestionScript object2 =  tempGameObj.GetComponent<QuestionScript>();
+			int randomIndex = Random.Range(0, m_arrCurrentSelectedItem.Count);
+			GameObject tempGameObj = m_arrCurrentSelectedItem[randomIndex] as GameObject;
+			QuestionScript tempScript =  tempGameObj.GetComponent<QuestionScript>();
 			//check where it should be 
-			int startPos = object2.m_iCurrentPosition;
-			ArrayList array = object2.m_arrFinalPos;
+			int startPos = tempScript.m_iCurrentPosition;
+			ArrayList array = tempScript.m_arrFinalPos;
 			Vector3 startVect = tempGameObj.transform.localPosition;
 			GameObject endGameObj = null;
-			QuestionScript object3 =  null;
+			QuestionScript endScript =  null;
 			bool found = false;
 			
 			for(int j = 0 ; j < array.Count ; j++){
 				for(int k = 0; k < m_arrCurrentSelectedItem.Count; k++){
 					endGameObj = m_arrCurrentSelectedItem[k] as GameObject;
-					object3 =  endGameObj.GetComponent<QuestionScript>();
-					if(object3.m_iCurrentPosition == (int)array[j] && endGameObj.transform.localPosition.y == startVect.y){
+					endScript =  endGameObj.GetComponent<QuestionScript>();
+					if(endScript.m_iCurrentPosition == (int)array[j] && endGameObj.transform.localPosition.y == startVect.y){
 						found = true;
 						break;
 					}
@@ -1047,13 +1047,13 @@ public class GamePlayManagerScript : MonoBehaviour {
 			}
 			
 			tempGameObj.transform.localPosition =  endGameObj.transform.localPosition; 
-			object2.m_iCurrentPosition = object3.m_iCurrentPosition;
-			object2.m_bIsTextEnabled = false;
+			tempScript.m_iCurrentPosition = endScript.m_iCurrentPosition;
+			tempScript.m_bIsTextEnabled = false;
 			
-			object2.ChangeColorOfBase();
+			tempScript.ChangeColorOfBase();
 			
 			endGameObj.transform.localPosition = startVect;
-			object3.m_iCurrentPosition = startPos;
+			endScript.m_iCurrentPosition = startPos;
 			
 			m_arrCurrentSelectedItem.Remove(tempGameObj);
 			CheckForCorrectWord();
@@ -1078,7 +1078,7 @@ public class GamePlayManagerScript : MonoBehaviour {
 		}
 		
 		//work if there is a correct word present in the letters
-		bool flag = false;
+		bool fillFirstHalf = false;
 		int mid = m_arrQuestionBlock.Length /2;
 		for(int i = 0; i < m_arrCurrentSelectedItem.Count; i++)
 		{
@@ -1094,30 +1094,30 @@ public class GamePlayManagerScript : MonoBehaviour {
 					//reverifiying
 					for ( int r = 0 ; r < m_arrCurrentSelectedItem.Count ; r ++) {
 						GameObject gameObj = m_arrCurrentSelectedItem[r] as GameObject;
-						int object2 =  gameObj.GetComponent<QuestionScript>().m_iCurrentPosition;
-						if(object2 == newIndex && gameObj.transform.localPosition.y == tempGameObj.transform.localPosition.y){
-							flag = true;
+						int currentPosition =  gameObj.GetComponent<QuestionScript>().m_iCurrentPosition;
+						if(currentPosition == newIndex && gameObj.transform.localPosition.y == tempGameObj.transform.localPosition.y){
+							fillFirstHalf = true;
 							break;
 						}
 					}
-				if(flag)
+				if(fillFirstHalf)
 					break;
 			}
-			if(flag)
+			if(fillFirstHalf)
 				break;
 		}
 		
 		int Limit = 0;
-		int ifelse = 0;
-		if(flag == false)
+		int oddLengthExtra = 0;
+		if(fillFirstHalf == false)
 		{
 			if(m_arrQuestionBlock.Length % 2 > 0){
-				ifelse = 1;
+				oddLengthExtra = 1;
 			}
 		}
-		for(int arr_itr = 0; arr_itr < m_arrQuestionBlock.Length/2 + ifelse; arr_itr++) {
+		for(int arr_itr = 0; arr_itr < m_arrQuestionBlock.Length/2 + oddLengthExtra; arr_itr++) {
 			
-			if(flag == false){
+			if(fillFirstHalf == false){
 				Limit = arr_itr + m_arrQuestionBlock.Length / 2;
 			}  
 			else{
@@ -1132,19 +1132,19 @@ public class GamePlayManagerScript : MonoBehaviour {
 				if(!array.Contains(Limit))
 					continue;
 								
-				QuestionScript object2 =  tempGameObj.GetComponent<QuestionScript>();
+				QuestionScript tempScript =  tempGameObj.GetComponent<QuestionScript>();
 			
 				//check where it should be 
-				int startPos = object2.m_iCurrentPosition;
+				int startPos = tempScript.m_iCurrentPosition;
 			
 				Vector3 startVect = tempGameObj.transform.localPosition;
 				GameObject endGameObj = null;
-				QuestionScript object3 =  null;
+				QuestionScript endScript =  null;
 				bool correctValue = false;
 				for(int j = 0 ; j < m_arrQuestionBlock.Length ; j++){
 					endGameObj = m_arrQuestionBlock[j];
-					object3 = endGameObj.GetComponent<QuestionScript>();
-					if(object3.m_iCurrentPosition == Limit && endGameObj.transform.localPosition.y == startVect.y){
+					endScript = endGameObj.GetComponent<QuestionScript>();
+					if(endScript.m_iCurrentPosition == Limit && endGameObj.transform.localPosition.y == startVect.y){
 						correctValue = true;
 						break;
 					}
@@ -1153,13 +1153,13 @@ public class GamePlayManagerScript : MonoBehaviour {
 				if(!correctValue)
 					break;
 				tempGameObj.transform.localPosition =  endGameObj.transform.localPosition; 
-				object2.m_iCurrentPosition = object3.m_iCurrentPosition;
-				object2.m_bIsTextEnabled = false;
+				tempScript.m_iCurrentPosition = endScript.m_iCurrentPosition;
+				tempScript.m_bIsTextEnabled = false;
 			
-				object2.ChangeColorOfBase();
+				tempScript.ChangeColorOfBase();
 			
 				endGameObj.transform.localPosition = startVect;
-				object3.m_iCurrentPosition = startPos;
+				endScript.m_iCurrentPosition = startPos;
 				letterPosition[letterCount] = tempGameObj.transform.localPosition;
 				m_arrCurrentSelectedItem.Remove(tempGameObj);
 				letterCount++;
