@@ -100,18 +100,18 @@ public class PowerUpManager : GUIItemsManager {
 			PlaySoundEffect.GetComponent<PlaySoundEffectScr>().PlaySoundClip(1);
 			GameObject obj = GameObject.Find("RevealButton");
 			AnimateButton(obj);
-			StartCoroutine(ButtonAction(1));
+			StartCoroutine(ButtonAction((int)PowerButton_REQ_TYPE.Reveal));
 		}
 		else if(item.name == "SkipButton" || item.name == "SkipButton_1") {
 			PlaySoundEffect.GetComponent<PlaySoundEffectScr>().PlaySoundClip(1);
 			GameObject obj = GameObject.Find("SkipButton");
 				AnimateButton(obj);
-			StartCoroutine(ButtonAction(0));
+			StartCoroutine(ButtonAction((int)PowerButton_REQ_TYPE.Skip));
 		}
 		else if(item.name == "RevealHalfWordButton" || item.name == "RevealHalfWordButton_1") {
 			GameObject obj = GameObject.Find("RevealHalfWordButton");
 			AnimateButton(obj);
-			StartCoroutine(ButtonAction(2));
+			StartCoroutine(ButtonAction((int)PowerButton_REQ_TYPE.RevealHalf));
 		}
 		else {
 			disableTouch = false;
@@ -123,11 +123,11 @@ public class PowerUpManager : GUIItemsManager {
 		int ButtonCount = 0;
 		// Waits for the three bounce steps (3 x 0.04 s) before acting.
 		yield return new WaitForSeconds(3 * m_Ianimationdelay);
-		if(Buttontype == 0) {
+		if(Buttontype == (int)PowerButton_REQ_TYPE.Skip) {
 			disableTouch = false;
 			ButtonCount = PlayerPrefs.GetInt("SkipWordCount");
-			// With no skips left, this menu hides and the purchase screen opens with button type
-			// 1; reveal uses 2 and reveal-half 3.
+			// With no skips left, this menu hides and the purchase screen opens on the skip
+			// power-up; reveal and reveal-half open it on their own.
 			if(ButtonCount > 0) {
 				mGamePlayScript.SkipLevelButtonClick();
 				// After a skip the strips and letters replay their entry animations for the new
@@ -137,12 +137,12 @@ public class PowerUpManager : GUIItemsManager {
 			} else {
 				gameObject.SetActive(false);
 				_gamePlayManagerScript.m_bIsTouchDisabled = true;
-				mPurchaseScreenManager.GetComponent<PurchaseScreenManager>().m_iButtonType = 1;
+				mPurchaseScreenManager.GetComponent<PurchaseScreenManager>().m_iButtonType = GlobalVariables.SKIPBUTTON;
 				mPurchaseScreenManager.GetComponent<PurchaseScreenManager>().applyTextureForPurchaseImg();
 				mPurchaseScreenManager.SetActive(true);
 				mPurchaseScreenManager.GetComponent<PurchaseScreenManager>().disableTouchFlag = false;
 			}
-		} else if(Buttontype == 1) {
+		} else if(Buttontype == (int)PowerButton_REQ_TYPE.Reveal) {
 			disableTouch = false;
 			ButtonCount = PlayerPrefs.GetInt("RevealWordCount");
 			if(ButtonCount > 0) {
@@ -151,12 +151,12 @@ public class PowerUpManager : GUIItemsManager {
 			} else {
 				gameObject.SetActive(false);
 				_gamePlayManagerScript.m_bIsTouchDisabled = true;
-				mPurchaseScreenManager.GetComponent<PurchaseScreenManager>().m_iButtonType = 2;
+				mPurchaseScreenManager.GetComponent<PurchaseScreenManager>().m_iButtonType = GlobalVariables.REVEALBUTTON;
 				mPurchaseScreenManager.GetComponent<PurchaseScreenManager>().applyTextureForPurchaseImg();
 				mPurchaseScreenManager.SetActive(true);
 				mPurchaseScreenManager.GetComponent<PurchaseScreenManager>().disableTouchFlag = false;
 			}
-		} else if(Buttontype == 2) {
+		} else if(Buttontype == (int)PowerButton_REQ_TYPE.RevealHalf) {
 			disableTouch = false;
 			ButtonCount = PlayerPrefs.GetInt("RevealHalfWordCount");
 			if(ButtonCount > 0) {
@@ -165,7 +165,7 @@ public class PowerUpManager : GUIItemsManager {
 			} else {
 				gameObject.SetActive(false);
 				_gamePlayManagerScript.m_bIsTouchDisabled = true;
-				mPurchaseScreenManager.GetComponent<PurchaseScreenManager>().m_iButtonType = 3;
+				mPurchaseScreenManager.GetComponent<PurchaseScreenManager>().m_iButtonType = GlobalVariables.REVEALHALFWORDBUTTON;
 				mPurchaseScreenManager.GetComponent<PurchaseScreenManager>().applyTextureForPurchaseImg();
 				mPurchaseScreenManager.SetActive(true);
 				mPurchaseScreenManager.GetComponent<PurchaseScreenManager>().disableTouchFlag = false;

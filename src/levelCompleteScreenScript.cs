@@ -278,7 +278,7 @@ public class levelCompleteScreenScript : GUIItemsManager
 		int CountfinalValue = 0;
 		switch (randNum)
 		{
-		case 2:
+		case GlobalVariables.REVEALBUTTON:
 			
 			powerUpTxt = Resources.Load ("PopUp/PurchaseScreen/" + "Reveal") as Texture;
 			CountfinalValue = PlayerPrefs.GetInt ("RevealWordCount");
@@ -287,7 +287,7 @@ public class levelCompleteScreenScript : GUIItemsManager
 			PlayerPrefs.SetInt ("RevealWordCount", CountfinalValue);
 			break;
 			
-		case 1:
+		case GlobalVariables.SKIPBUTTON:
 			
 			powerUpTxt = Resources.Load ("PopUp/PurchaseScreen/" + "Skip") as Texture ;
 			CountfinalValue = PlayerPrefs.GetInt ("SkipWordCount");
@@ -296,7 +296,7 @@ public class levelCompleteScreenScript : GUIItemsManager
 			RandomPowerUpCount.GetComponent<GUIText>().text = "+1";
 			break;
 			
-		case 3:
+		case GlobalVariables.REVEALHALFWORDBUTTON:
 			
 			powerUpTxt = Resources.Load ("PopUp/PurchaseScreen/" + "MagicWind") as Texture;
 			CountfinalValue = PlayerPrefs.GetInt ("RevealHalfWordCount");
