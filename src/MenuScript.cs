@@ -60,9 +60,9 @@ public class MenuScript : GUIItemsManager
 			PlayerPrefs.SetInt ("PuzzleNumber", 1);
 			PlayerPrefs.SetInt ("Avatars", 1);
 
-			DateTime cuur = DateTime.Now.AddMinutes(bonusCoinTimeLimit);
-			string cuurStr = cuur.ToBinary().ToString();
-			PlayerPrefs.SetString ("BonusCoinsDay", cuurStr);
+			DateTime bonusTime = DateTime.Now.AddMinutes(bonusCoinTimeLimit);
+			string bonusTimeStr = bonusTime.ToBinary().ToString();
+			PlayerPrefs.SetString ("BonusCoinsDay", bonusTimeStr);
 
 			PlayerPrefs.SetInt ("NotificaitionArrayValue", -1);
 		
@@ -252,8 +252,8 @@ public class MenuScript : GUIItemsManager
 		m_icoinToIncreaseOnPuzzle = 100;
 		string str = PlayerPrefs.GetString ("BonusCoinsDay");
 		savedSysTime = System.DateTime.FromBinary(Convert.ToInt64(str));
-		DateTime hours = savedSysTime.AddMinutes(-bonusCoinTimeLimit);
-		TimeSpan ts = hours - System.DateTime.Now;
+		DateTime timerStartTime = savedSysTime.AddMinutes(-bonusCoinTimeLimit);
+		TimeSpan ts = timerStartTime - System.DateTime.Now;
 		if (ts.TotalHours <= -2) {
 			m_icoinToIncreaseOnPuzzle = 400;
 		} else if (ts.TotalHours <= -1) {
@@ -269,9 +269,9 @@ public class MenuScript : GUIItemsManager
 			}
 		}
 
-		DateTime cuur = DateTime.Now.AddMinutes(bonusCoinTimeLimit);
-		string cuurStr = cuur.ToBinary().ToString();
-		PlayerPrefs.SetString ("BonusCoinsDay", cuurStr);
+		DateTime bonusTime = DateTime.Now.AddMinutes(bonusCoinTimeLimit);
+		string bonusTimeStr = bonusTime.ToBinary().ToString();
+		PlayerPrefs.SetString ("BonusCoinsDay", bonusTimeStr);
 
 		NotificationHandlerFunction();
 	}

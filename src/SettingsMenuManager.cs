@@ -119,8 +119,8 @@ public class SettingsMenuManager : GUIItemsManager {
 		}
 		else if(item.name == "SoundonOff")
 		{
-			GameObject pushBtn = GameObject.Find ("SoundonOff");
-			AnimateButton(pushBtn);
+			GameObject soundBtn = GameObject.Find ("SoundonOff");
+			AnimateButton(soundBtn);
 
 			int temp = PlayerPrefs.GetInt("soundbutton");
 			if(temp == 1)
@@ -195,17 +195,17 @@ public class SettingsMenuManager : GUIItemsManager {
 
 	public void  setButtonintially()
 	{
-		int tempVal = PlayerPrefs.GetInt("pushbutton");
-		int tempVal1 = PlayerPrefs.GetInt("soundbutton");
+		int pushValue = PlayerPrefs.GetInt("pushbutton");
+		int soundValue = PlayerPrefs.GetInt("soundbutton");
 		
-		if(tempVal == 1)
+		if(pushValue == 1)
 		{
 			pushNotificationBtn.GetComponent<GUITexture>().texture = m_arrButtontexture[1];
 			PlayerPrefs.SetInt("pushbutton", 1);
 			OnNotificationClick(true);
 			pushNotificationBtnText.GetComponent<GUIText>().text = "On";
 		}
-		else if(tempVal == 0)
+		else if(pushValue == 0)
 		{
 			pushNotificationBtn.GetComponent<GUITexture>().texture = m_arrButtontexture[0];
 			PlayerPrefs.SetInt("pushbutton", 0);
@@ -213,14 +213,14 @@ public class SettingsMenuManager : GUIItemsManager {
 			pushNotificationBtnText.GetComponent<GUIText>().text = "Off";
 		}
 
-		if(tempVal1 == 1)
+		if(soundValue == 1)
 		{
 			SoundOnOffBtn.GetComponent<GUITexture>().texture = m_arrButtontexture[1];
 			PlayerPrefs.SetInt("soundbutton", 1);
 			SoundOnOffBtnText.GetComponent<GUIText>().text = "On";
 			enableDefaultsound();
 		}
-		else if(tempVal1 == 0)
+		else if(soundValue == 0)
 		{
 			SoundOnOffBtn.GetComponent<GUITexture>().texture = m_arrButtontexture[0];
 			PlayerPrefs.SetInt("soundbutton", 0);
