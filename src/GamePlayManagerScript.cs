@@ -689,7 +689,7 @@ public class GamePlayManagerScript : MonoBehaviour {
 			}
 			mLevelCompletePopUp.GetComponent<levelCompleteScreenScript>().manageFbButton();
 			mLevelCompletePopUp.SetActive(true);
-			mLevelCompletePopUp.GetComponent<levelCompleteScreenScript>().setTimeAndLevelNum(1);
+			mLevelCompletePopUp.GetComponent<levelCompleteScreenScript>().setTimeAndLevelNum(GlobalVariables.LEVELCOMPLETED);
 		}	
 		else 
 		{

@@ -226,20 +226,21 @@ public class levelCompleteScreenScript : GUIItemsManager
 		TimeTxt.GetComponent<GUIText>().text = _gamePlayManagerScript.TimeForLevel ();
 		levelNumberTxt.guiText.text = "" + PlayerPrefs.GetInt ("LevelNumber");
 		CoinCountTxt.guiText.text = "" + PlayerPrefs.GetInt ("TotalAvaliableCoin"); 
-		int i = PlayerPrefs.GetInt ("LevelNumber");
+		int nextLevel = PlayerPrefs.GetInt ("LevelNumber");
 		PlayerPrefs.SetInt("PuzzleNumber", 1);
 		disableTouchFlag = false;
 		
-		// i is the next level number; with a stored level of 0 or more it always exceeds 1, so the
-		// game-completed branch is the one taken.
-		i++;
+		// With a stored level of 0 or more the next level always exceeds 1, so the game-completed
+		// branch is the one taken.
+		nextLevel++;
 		
-		if ( i > 1 )
+		if ( nextLevel > 1 )
 		{
-			// Tag 4 differs from 1, so Continue later calls NextPuzzle instead of NextLevel.
-			m_iPopUpTag = 4;
+			// A completed game is not a completed level, so Continue later calls NextPuzzle instead of
+			// NextLevel.
+			m_iPopUpTag = GlobalVariables.GAMECOMPLETED;
 			levelCompTxt.GetComponent<GUIText>().text = "Game Completed";
-			i = 1;
+			nextLevel = 1;
 			ContinueBtn.SetActive ( false );
 			RestartBtn.SetActive ( false );
 			MenuBtn.SetActive ( true );
@@ -250,7 +251,7 @@ public class levelCompleteScreenScript : GUIItemsManager
 		{
 			
 			// Asks for a rating on odd levels from 3 up, e.g. levels 3, 5, 7.
-			if ( i > 2 && i%2 != 0 )
+			if ( nextLevel > 2 && nextLevel%2 != 0 )
 			{
 				onGiveRatingcall ();
 			}
@@ -263,7 +264,7 @@ public class levelCompleteScreenScript : GUIItemsManager
 		
 		// LevelNumber must be written before ChangePuzzleNumberOnLevelComplete reads the new
 		// state.
-		PlayerPrefs.SetInt ("LevelNumber", i);
+		PlayerPrefs.SetInt ("LevelNumber", nextLevel);
 		_gamePlayManagerScript.ChangePuzzleNumberOnLevelComplete();
 		randomPowerUpCalculation ();
 		
@@ -350,9 +351,9 @@ public class levelCompleteScreenScript : GUIItemsManager
 				
 				// NextLevel runs with the already advanced level number saved by
 				// setTimeAndLevelNum.
-				int leeLev = PlayerPrefs.GetInt ("LevelNumber");
+				int levelNumber = PlayerPrefs.GetInt ("LevelNumber");
 				
-				_gamePlayManagerScript.gameObject.GetComponent<PuzzleTimer>().NextLevel (leeLev);
+				_gamePlayManagerScript.gameObject.GetComponent<PuzzleTimer>().NextLevel (levelNumber);
 				
 				ExternalInterfaceHandler.Instance.SendRequest (eEXTERNAL_REQ_TYPE.Show_Banner_Bottom_Ads);
 				
@@ -528,8 +529,8 @@ public class levelCompleteScreenScript : GUIItemsManager
 			
 			int lev = 0;
 			
-			// Tag 1 moves to the next level; any other tag only advances the puzzle.
-			if ( m_iPopUpTag == 1 )
+			// A completed level moves to the next level; any other tag only advances the puzzle.
+			if ( m_iPopUpTag == GlobalVariables.LEVELCOMPLETED )
 			{
 				lev = PlayerPrefs.GetInt ("LevelNumber");
 			

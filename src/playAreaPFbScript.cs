@@ -41,7 +41,7 @@ public class playAreaPFbScript : GUIItemsManager {
 	public void ChangePlayAreaImage() { 
 		
 		// The star value picks which art set to use.
-		int StarCount = GameObject.Find("GamePlayManager").GetComponent<GamePlayManagerScript>()._XMLDataManager.GetComponent<XMLDataManager>().m_iCurrentStarValue; //ex - 3
+		int StarCount = GameObject.Find("GamePlayManager").GetComponent<GamePlayManagerScript>()._XMLDataManager.m_iCurrentStarValue; //ex - 3
 		int StarUnlockLevels = 1;
 		
 		switch (StarCount) {
@@ -98,7 +98,7 @@ public class playAreaPFbScript : GUIItemsManager {
 			// Touch stays disabled until the menu takes over, so the back button cannot be pressed
 			// twice during its animation.
 			_gamePlayScript.m_bIsTouchDisabled = true;
-			GameObject obj = GameObject.Find("backBtn") as GameObject;
+			GameObject obj = GameObject.Find("backBtn");
 			AnimateButton(obj);
 			StartCoroutine(ButtonAction(1));
 		}

@@ -66,9 +66,6 @@ public class puzzleCompleteScreenScript : GUIItemsManager
 
 	public void settextureandcoin (int coinForEachPuzzle)
 	{
-		// This value is replaced by the puzzle number before use.
-		int lee = UnityEngine.GameObject.Find ("GamePlayManager").GetComponent<GamePlayManagerScript>()._XMLDataManager.GetComponent<XMLDataManager>().m_iCurrentStarValue;
-		
 		disableTouchFlag = false;
 		
 		// The puzzle timer is stopped before the text is filled in; Continue resumes it with
@@ -107,9 +104,9 @@ public class puzzleCompleteScreenScript : GUIItemsManager
 		
 		cointext.guiText.text = " +" + coinForEachPuzzle;
 		
-		lee = PlayerPrefs.GetInt("PuzzleNumber");
+		int puzzleNumber = PlayerPrefs.GetInt("PuzzleNumber");
 		
-		levlenumbertext.guiText.text = "Puzzle " + lee + " Completed";
+		levlenumbertext.guiText.text = "Puzzle " + puzzleNumber + " Completed";
 		
 		_gamePlayManagerScript.ChangePuzzleNumberOnLevelComplete();
 	}
