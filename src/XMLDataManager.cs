@@ -220,9 +220,9 @@ public class XMLDataManager : MonoBehaviour
 		if(isSkipButton)
 		{
 			
-			int levelNo = PlayerPrefs.GetInt("PuzzleNumber");
-			levelNo--;
-			PlayerPrefs.SetInt("PuzzleNumber",levelNo);
+			int puzzleNo = PlayerPrefs.GetInt("PuzzleNumber");
+			puzzleNo--;
+			PlayerPrefs.SetInt("PuzzleNumber",puzzleNo);
 			
 			if(m_iCurrentBlockType == 3)
 			{
@@ -356,9 +356,9 @@ public class XMLDataManager : MonoBehaviour
 		PlayerPrefs.SetInt("PuzzleNumber",1);
 		PlayerPrefs.Save();
 		
-		int _index = PlayerPrefs.GetInt("LevelNumber");
+		int levelNumber = PlayerPrefs.GetInt("LevelNumber");
 		
-		InitializeXMLData(_index);
+		InitializeXMLData(levelNumber);
 		
 		if(!isRestart)
 		{
@@ -369,7 +369,6 @@ public class XMLDataManager : MonoBehaviour
 	private void ChangeLevelDataDepondsOnPuzzleValue()
 	{
 		int puzzleNo = PlayerPrefs.GetInt("PuzzleNumber");
-		int startValue = 0;
 		PlayerPrefs.SetInt("PuzzleNumber",puzzleNo);
 		
 		// Runs PuzzleNumber minus 1 times, spending star and grid counts in the same order
@@ -381,27 +380,22 @@ public class XMLDataManager : MonoBehaviour
 			if (m_iTotal3Star > 0)
 			{
 				m_iTotal3Star--;
-				startValue +=3;
 			} 
 			else if (m_iTotal4Star > 0)
 			{
 				m_iTotal4Star--;
-				startValue +=4;
 			} 
 			else if (m_iTotal5Star > 0)
 			{
 				m_iTotal5Star--;
-				startValue +=5;
 			} 
 			else if (m_iTotal6Star > 0)
 			{
 				m_iTotal6Star--;
-				startValue +=6;
 			} 
 			else if (m_iTotal7Star > 0)
 			{
 				m_iTotal7Star--;
-				startValue +=7;
 			} 
 			
 			if(m_i9BlockCount > 0)
@@ -411,11 +405,6 @@ public class XMLDataManager : MonoBehaviour
 			else if(m_i36BlockCount > 0)
 			{
 				m_i36BlockCount--;
-			}
-			
-			if(startValue < 0)
-			{
-				startValue = 0;
 			}
 			
 			if(m_iTotalPuzzleCount < 0)
