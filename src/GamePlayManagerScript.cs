@@ -713,8 +713,8 @@ public class GamePlayManagerScript : MonoBehaviour {
 	private int letterCount              = 0;
 	
 	/// <summary>
-	/// While input is locked, a fresh URL update from PuzzleTimer also starts loading. The lists
-	/// are read at indices 0 to 4, so each must hold at least five entries.
+	/// While input is locked, a fresh URL update from PuzzleTimer also starts loading. The popup
+	/// reads as many entries of each list as there are pictures to show, up to five.
 	/// </summary>
 	void loadPicAndNameAfterDelay()
 	{
@@ -730,20 +730,10 @@ public class GamePlayManagerScript : MonoBehaviour {
 		{
 			mLevelCompletePopUp.GetComponent<levelCompleteScreenScript>().AskToLogInScript.guiText.text = string.Empty;
 			int urlIndex = gameObject.GetComponent<PuzzleTimer>().photoUrlIndex;
-			string pic1 = gameObject.GetComponent<PuzzleTimer>().photoUrlList[0];
-			string pic2 = gameObject.GetComponent<PuzzleTimer>().photoUrlList[1];
-			string pic3 = gameObject.GetComponent<PuzzleTimer>().photoUrlList[2];
-			string pic4 = gameObject.GetComponent<PuzzleTimer>().photoUrlList[3];
-			string pic5 = gameObject.GetComponent<PuzzleTimer>().photoUrlList[4];
-			string pln1 = gameObject.GetComponent<PuzzleTimer>().plyrNamelList[0];
-			string pln2 = gameObject.GetComponent<PuzzleTimer>().plyrNamelList[1];
-			string pln3 = gameObject.GetComponent<PuzzleTimer>().plyrNamelList[2];
-			string pln4 = gameObject.GetComponent<PuzzleTimer>().plyrNamelList[3];
-			string pln5 = gameObject.GetComponent<PuzzleTimer>().plyrNamelList[4];
 			mLevelCompletePopUp.GetComponent<levelCompleteScreenScript>().connectedToGooglePlay = true;
 			mLevelCompletePopUp.GetComponent<levelCompleteScreenScript>().manageNumOfPic(urlIndex);
-			mLevelCompletePopUp.GetComponent<levelCompleteScreenScript>().loadPic(new string[]{pic1,pic2,pic3,pic4,pic5});
-			mLevelCompletePopUp.GetComponent<levelCompleteScreenScript>().managePlyrName(new string[]{pln1,pln2,pln3,pln4,pln5});
+			mLevelCompletePopUp.GetComponent<levelCompleteScreenScript>().loadPic(gameObject.GetComponent<PuzzleTimer>().photoUrlList);
+			mLevelCompletePopUp.GetComponent<levelCompleteScreenScript>().managePlyrName(gameObject.GetComponent<PuzzleTimer>().plyrNamelList);
 			startLoadingPicFlag = 0;
 			gameObject.GetComponent<PuzzleTimer>().isURLUpdated = false;
 		}
